@@ -446,7 +446,7 @@ namespace DualMonitorWallpaper
 			registryKey.SetValue("TileWallpaper", "1");
 			string fileName = Path.Combine(
 				Settings.Settings.Instance.GetSettingsFolder(),
-				"wallpaper_" + Path.GetFileNameWithoutExtension(openFileDialog.FileName) + ".jpg");
+				"wallpaper_" + Path.GetFileNameWithoutExtension(sourceFile) + ".jpg");
 			this.SavePicture(fileName);
 			// The update flags save the wallpaper to the user profile and tell running windows
 			// about the change.
