@@ -182,7 +182,7 @@ namespace Settings
 		/// </summary>
 		/// <param name="form">Form whose position is kept</param>
 		/// <param name="keepSize">True to keep the size too, for a sizable form</param>
-		/// <param name="relativeToOwner">True to keep the location relative to the form's owner, for a dialog</param>
+		/// <param name="relativeToOwner">True for an owned dialog: its location is kept relative to its owner</param>
 		/// <returns>The position; width and height are zero when the size is not kept</returns>
 		public Rectangle SaveFormPosition(Form form, bool keepSize, bool relativeToOwner)
 		{
@@ -195,7 +195,8 @@ namespace Settings
 		}
 
 		/// <summary>
-		/// Puts a position given by SaveFormPosition back; an empty one leaves the form where it is
+		/// Puts a position given by SaveFormPosition back; an empty one leaves the form where it is. An owned
+		/// form's location is taken relative to its owner, and a position without size keeps the form's size.
 		/// </summary>
 		/// <param name="form">Form to be placed</param>
 		/// <param name="position">Saved position</param>

@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using DualMonitorWallpaper;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -26,15 +25,7 @@ namespace DualMonitorWallpaper.Tests
 
 		public static object Call(object target, string name, params object[] args)
 		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				MethodInfo method = type.GetMethod(name, Any | BindingFlags.DeclaredOnly);
-				if (method != null)
-				{
-					return method.Invoke(target, args);
-				}
-			}
-			throw new MissingMethodException(name);
+			return target.GetType().GetMethod(name, Any).Invoke(target, args);
 		}
 
 		/// <summary>
@@ -88,7 +79,7 @@ namespace DualMonitorWallpaper.Tests
 		}
 
 		/// <summary>
-		/// Writes a picture filled by draw to a new temporary file
+		/// Writes a PNG picture filled by draw to a new temporary file
 		/// </summary>
 		public static string Picture(string name, int width, int height, Action<Graphics> draw)
 		{
@@ -100,7 +91,7 @@ namespace DualMonitorWallpaper.Tests
 				{
 					draw(g);
 				}
-				bitmap.Save(file, name.EndsWith(".png") ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg);
+				bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
 			}
 			return file;
 		}
