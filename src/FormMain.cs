@@ -382,7 +382,6 @@ namespace DualMonitorWallpaper
 		{
 			if (openFileDialog.ShowDialog(this) == DialogResult.OK)
 			{
-				sourceFile = openFileDialog.FileName;
 				// A running load is waited for before sourceFile is reused, so that two loads
 				// never write sourceImage at the same time.
 				if (imagePrepareThread != null && imagePrepareThread.IsAlive)
@@ -390,6 +389,7 @@ namespace DualMonitorWallpaper
 					imagePrepareThread.Join();
 				}
 
+				sourceFile = openFileDialog.FileName;
 				imagePrepareThread = new Thread(loadImage);
 				imagePrepareThread.Start();
 			}
@@ -444,6 +444,7 @@ namespace DualMonitorWallpaper
 			// screen's origin.
 			registryKey.SetValue("WallpaperStyle", "1");
 			registryKey.SetValue("TileWallpaper", "1");
+			registryKey.Close();
 			string fileName = Path.Combine(
 				Settings.Settings.Instance.GetSettingsFolder(),
 				"wallpaper_" + Path.GetFileNameWithoutExtension(sourceFile) + ".jpg");
@@ -468,6 +469,7 @@ namespace DualMonitorWallpaper
 					imagePrepareThread.Join();
 				}
 
+				sourceFile = ((String[])e.Data.GetData("FileName"))[0];
 				imagePrepareThread = new Thread(loadImage);
 				imagePrepareThread.Start();
 			}
@@ -477,13 +479,12 @@ namespace DualMonitorWallpaper
 		{
 			if ((e.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy)
 			{
-				// Only a single dropped .jpg or .png is accepted. sourceFile is set here already,
-				// and DragDrop starts the load only if imageValid is true.
+				// Only a single dropped .jpg or .png is accepted. DragDrop takes the file name and
+				// starts the load only if imageValid is true.
 				Array array = e.Data.GetData("FileName") as Array;
 				if (array != null && array.Length == 1 && array.GetValue(0) is String)
 				{
-					sourceFile = ((String[])array)[0];
-					string fileExtension = Path.GetExtension(sourceFile).ToLower();
+					string fileExtension = Path.GetExtension(((String[])array)[0]).ToLower();
 					if (fileExtension == ".jpg" || fileExtension == ".png")
 					{
 						e.Effect = DragDropEffects.Copy;
@@ -491,7 +492,6 @@ namespace DualMonitorWallpaper
 					}
 					else
 					{
-						sourceFile = String.Empty;
 						e.Effect = DragDropEffects.None;
 						imageValid = false;
 					}
@@ -569,6 +569,10 @@ namespace DualMonitorWallpaper
 			pictureBoxSource.Height = Convert.ToInt32(Math.Round(sourceImage.Height * sourceFactor));
 			pictureBoxSource.Left = pictureBoxPictureLeft;
 			pictureBoxSource.Top = pictureBoxPictureTop;
+			if (previewImage != null)
+			{
+				previewImage.Dispose();
+			}
 			// The preview is rendered once at display size so that Paint and the animated
 			// selection timer do not rescale the full source image on every tick.
 			previewImage = new Bitmap(pictureBoxSource.Width, pictureBoxSource.Height, PixelFormat.Format24bppRgb);
@@ -595,15 +599,31 @@ namespace DualMonitorWallpaper
 			// method just to recompute the layout from the image already loaded.
 			if (sourceFile != sourceImageFileName)
 			{
-				sourceImage = Image.FromFile(sourceFile);
-				// This second copy exists only so the right-half thread has its own Image to draw
-				// from.
-				sourceImage2 = (Image)sourceImage.Clone();
+				Image image;
+				try
+				{
+					image = Image.FromFile(sourceFile);
+					// This second copy exists only so the right-half thread has its own Image to draw
+					// from. Both are published only when ready, as the UI thread may be drawing.
+					sourceImage2 = (Image)image.Clone();
+				}
+				catch (Exception ex)
+				{
+					// The picture already loaded stays, and so does the name it was loaded from.
+					sourceFile = sourceImageFileName;
+					this.BeginInvoke(new MethodInvoker(delegate()
+					{
+						MessageBox.Show(this, "Open error: " + ex.Message, "Dual Monitor Wallpaper", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}));
+					return;
+				}
+				sourceImage = image;
 				sourceImageFileName = sourceFile;
 			}
 			// loadImage runs on a worker thread, so the control updates are marshalled to the UI
-			// thread.
-			this.Invoke(new AssignImagesDelegate(AssignImages));
+			// thread. BeginInvoke is used, not Invoke, because Open, drop and Monitor size wait for
+			// a running load in Join on the UI thread. A synchronous Invoke from here would deadlock.
+			this.BeginInvoke(new AssignImagesDelegate(AssignImages));
 		}
 
 		/// <summary>
@@ -748,7 +768,12 @@ namespace DualMonitorWallpaper
 		/// </summary>
 		protected void AssignNewBitmap(PictureBox pictureBox, Bitmap bitmap)
 		{
+			Image replaced = pictureBox.Image;
 			pictureBox.Image = bitmap;
+			if (replaced != null)
+			{
+				replaced.Dispose();
+			}
 		}
 		
 		/// <summary>
@@ -798,6 +823,7 @@ namespace DualMonitorWallpaper
 			{
 				MessageBox.Show(this, "Save error: " + ex.Message, "Dual Monitor Wallpaper", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
+			newImage.Dispose();
 		}
 		#endregion
 
@@ -965,7 +991,7 @@ namespace DualMonitorWallpaper
 					{
 						selectionRectangle.X = startSelectionRectangle.X + deltaX < 0 ? 0 : startSelectionRectangle.X + deltaX;
 					}
-					else if (deltaX > 0)
+					else
 					{
 						selectionRectangle.X = (startSelectionRectangle.X + deltaX + startSelectionRectangle.Width) > sourceImage.Width ?
 							sourceImage.Width - startSelectionRectangle.Width : startSelectionRectangle.X + deltaX;
@@ -974,7 +1000,7 @@ namespace DualMonitorWallpaper
 					{
 						selectionRectangle.Y = startSelectionRectangle.Y + deltaY < 0 ? 0 : startSelectionRectangle.Y + deltaY;
 					}
-					else if (deltaY > 0)
+					else
 					{
 						selectionRectangle.Y = (startSelectionRectangle.Y + deltaY + startSelectionRectangle.Height) > sourceImage.Height ?
 							sourceImage.Height - startSelectionRectangle.Height : startSelectionRectangle.Y + deltaY;

@@ -63,6 +63,51 @@ namespace DualMonitorWallpaper.Tests
 				Assert.Equal(new Size(700, 200), Ui.Get<Image>(form, "sourceImage").Size);
 			}
 		}
+
+		[Fact]
+		public void DropDuringALoadWaitsForItAndLoadsTheNewPicture()
+		{
+			string first = Ui.Picture("first.png", 300, 300, g => g.Clear(Color.Green));
+			using (FormMain form = Ui.ShowMain())
+			{
+				Ui.Drop(form, first);
+				// The second drop comes before the window handles a message. Should the first load wait
+				// for this thread, the interrupt ends the deadlock.
+				Thread ui = Thread.CurrentThread;
+				using (new System.Threading.Timer(state => ui.Interrupt(), null, 10000, Timeout.Infinite))
+				{
+					Ui.Drop(form, RedBlue("second.png"));
+				}
+				Ui.PumpUntil(() => !Ui.Get<Thread>(form, "imagePrepareThread").IsAlive);
+				Ui.WaitLoaded(form);
+				Assert.Equal(new Size(700, 200), Ui.Get<Image>(form, "sourceImage").Size);
+			}
+		}
+
+		[Fact]
+		public void APictureThatCannotBeReadIsReportedAndTheLoadedOneKept()
+		{
+			string kept = RedBlue("kept.png");
+			string broken = Path.Combine(Path.GetDirectoryName(kept), "broken.png");
+			File.WriteAllText(broken, "not a picture");
+			using (FormMain form = Ui.ShowMain())
+			{
+				Ui.Drop(form, kept);
+				Ui.WaitLoaded(form);
+				string caption = null;
+				Ui.WhenShown<Form>(box =>
+				{
+					caption = box.Text;
+					box.Close();
+				});
+				Ui.Drop(form, broken);
+				Ui.PumpUntil(() => caption != null);
+
+				Assert.Equal("Dual Monitor Wallpaper", caption);
+				Assert.Equal(new Size(700, 200), Ui.Get<Image>(form, "sourceImage").Size);
+				Assert.Equal(kept, Ui.Get<string>(form, "sourceFile"));
+			}
+		}
 		#endregion
 
 		#region Selection editing with the mouse

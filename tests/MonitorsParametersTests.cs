@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,6 +45,25 @@ namespace DualMonitorWallpaper.Tests
 			}
 			Assert.Equal(30, Settings.Settings.Instance.LeftWidth);
 			Assert.Equal(1, Settings.Settings.Instance.DistanceBetween);
+		}
+
+		[Fact]
+		public void ReloadKeepsThePictureWhenAnotherWasOnlyDraggedOver()
+		{
+			using (FormMain form = Ui.ShowMain())
+			{
+				Ui.Layout(30, 20, 30, 20, 0);
+				Ui.Drop(form, Ui.Picture("dropped.png", 700, 200, g => g.Clear(Color.Red)));
+				Ui.WaitLoaded(form);
+				// Dragged over the window and taken away again
+				DataObject passing = new DataObject("FileName", new[] { Ui.Picture("passing.png", 300, 300, g => g.Clear(Color.Blue)) });
+				Ui.Call(form, "OnDragEnter", new DragEventArgs(passing, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None));
+
+				MonitorSize(form, 10, true);
+				Ui.PumpUntil(() => !Ui.Get<Thread>(form, "imagePrepareThread").IsAlive);
+				Application.DoEvents();
+				Assert.Equal(new Size(700, 200), Ui.Get<Image>(form, "sourceImage").Size);
+			}
 		}
 
 		[Fact]

@@ -107,7 +107,7 @@ namespace DualMonitorWallpaper.Tests
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					if (form is T && form.Visible)
+					if (form is T && form.Visible && form.Modal)
 					{
 						timer.Stop();
 						act((T)form);
