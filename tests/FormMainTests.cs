@@ -78,7 +78,6 @@ namespace DualMonitorWallpaper.Tests
 				{
 					Ui.Drop(form, RedBlue("second.png"));
 				}
-				Ui.PumpUntil(() => !Ui.Get<Thread>(form, "imagePrepareThread").IsAlive);
 				Ui.WaitLoaded(form);
 				Assert.Equal(new Size(700, 200), Ui.Get<Image>(form, "sourceImage").Size);
 			}

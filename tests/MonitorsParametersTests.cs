@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -60,8 +59,7 @@ namespace DualMonitorWallpaper.Tests
 				Ui.Call(form, "OnDragEnter", new DragEventArgs(passing, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None));
 
 				MonitorSize(form, 10, true);
-				Ui.PumpUntil(() => !Ui.Get<Thread>(form, "imagePrepareThread").IsAlive);
-				Application.DoEvents();
+				Ui.WaitLoaded(form);
 				Assert.Equal(new Size(700, 200), Ui.Get<Image>(form, "sourceImage").Size);
 			}
 		}

@@ -56,11 +56,12 @@ namespace DualMonitorWallpaper.Tests
 		}
 
 		/// <summary>
-		/// Waits until a picture load has filled both monitor previews
+		/// Waits until a picture load has ended and filled both monitor previews
 		/// </summary>
 		public static void WaitLoaded(FormMain form)
 		{
-			PumpUntil(() => Get<PictureBox>(form, "pictureBoxLeft").Image != null &&
+			PumpUntil(() => (Get<Thread>(form, "imagePrepareThread") == null || !Get<Thread>(form, "imagePrepareThread").IsAlive) &&
+				Get<PictureBox>(form, "pictureBoxLeft").Image != null &&
 				Get<PictureBox>(form, "pictureBoxRight").Image != null);
 			Application.DoEvents();
 		}
