@@ -517,8 +517,8 @@ namespace DualMonitorWallpaper
 
 			int maxWidth = this.ClientRectangle.Width - 2 * margin,
 				maxHeight = (this.ClientRectangle.Height - menuStrip.Height - margin - 3 * pictureBoxSource.Margin.Top) / 2;
-			double proportionH = (double)maxWidth / widthUnit,
-				proportionV = (double)maxHeight / heightUnit,
+			double proportionH = maxWidth / widthUnit,
+				proportionV = maxHeight / heightUnit,
 				proportion = proportionH < proportionV ? proportionH : proportionV;
 
 			int pictureBoxLeftLeft = Convert.ToInt32(margin + Math.Round((maxWidth - widthUnit * proportion)) / 2),
@@ -554,8 +554,8 @@ namespace DualMonitorWallpaper
 				return;
 			}
 
-			double proportionH = (double)maxWidth / (double)sourceImage.Width,
-				proportionV = (double)maxHeight / (double)sourceImage.Height;
+			double proportionH = (double)maxWidth / sourceImage.Width,
+				proportionV = (double)maxHeight / sourceImage.Height;
 
 			// sourceFactor maps source-image pixels to preview pixels. The same value is used both
 			// in Paint and when converting mouse deltas, so those two must stay consistent.
@@ -652,8 +652,8 @@ namespace DualMonitorWallpaper
 					Settings.Settings.Instance.RightHeight + Settings.Settings.Instance.RightTopOffset ?
 					Settings.Settings.Instance.LeftHeight + Settings.Settings.Instance.LeftTopOffset :
 					Settings.Settings.Instance.RightHeight + Settings.Settings.Instance.RightTopOffset;
-			double widthProportion = (double)sourceImage.Width / widthUnit,
-				heightProportion = (double)sourceImage.Height / heightUnit,
+			double widthProportion = sourceImage.Width / widthUnit,
+				heightProportion = sourceImage.Height / heightUnit,
 				proportion = widthProportion < heightProportion ? widthProportion : heightProportion;
 
 			// The selection is centred in the source: half of the unused width and height goes
@@ -683,7 +683,7 @@ namespace DualMonitorWallpaper
 			// ratio converts the physical units (centimetres, the same unit used for the monitor
 			// sizes and the gap) into source-image pixels. Example: a 2200 px wide selection over
 			// widthUnit 110 gives 20 px per unit, so a 50-unit screen takes 1000 source pixels.
-			double ratio = (double)selectionRectangle.Width / widthUnit;
+			double ratio = selectionRectangle.Width / widthUnit;
 
 			// Each half is drawn on its own thread from its own Image object. The left one uses
 			// sourceImage and the right one uses sourceImage2, because a single GDI+ Image cannot
@@ -784,7 +784,7 @@ namespace DualMonitorWallpaper
 		{
 			double widthUnit = Settings.Settings.Instance.LeftWidth
 					+ Settings.Settings.Instance.RightWidth + Settings.Settings.Instance.DistanceBetween,
-					ratio = (double)selectionRectangle.Width / widthUnit;
+					ratio = selectionRectangle.Width / widthUnit;
 			// The output is sized to the real pixel resolutions: the two widths side by side and
 			// the larger height. Any area one screen does not cover stays black.
 			int width = Settings.Settings.Instance.LeftPixelWidth + Settings.Settings.Instance.RightPixelWidth,
@@ -982,8 +982,8 @@ namespace DualMonitorWallpaper
 			// Mouse deltas are in preview pixels. Dividing by sourceFactor turns them into
 			// source-image pixels. Example: with sourceFactor 0.25, a 10 px drag moves the
 			// selection 40 source pixels.
-			deltaX = Convert.ToInt32(Math.Round((double)deltaX / sourceFactor));
-			deltaY = Convert.ToInt32(Math.Round((double)deltaY / sourceFactor));
+			deltaX = Convert.ToInt32(Math.Round(deltaX / sourceFactor));
+			deltaY = Convert.ToInt32(Math.Round(deltaY / sourceFactor));
 			switch (anchor)
 			{
 				case SelectionAnchors.Inside:
@@ -1019,7 +1019,7 @@ namespace DualMonitorWallpaper
 						newWidth = sourceImage.Width - startSelectionRectangle.X;
 					}
 
-					int newHeight = Convert.ToInt32(Math.Round((double)newWidth * heightUnit / widthUnit));
+					int newHeight = Convert.ToInt32(Math.Round(newWidth * heightUnit / widthUnit));
 
 					// If the height derived from the width is too tall for the image, the height
 					// is clamped and the width is derived back from it, so the ratio is kept at
@@ -1056,7 +1056,7 @@ namespace DualMonitorWallpaper
 						newWidth = startSelectionRectangle.X + startSelectionRectangle.Width;
 					}
 
-					newHeight = Convert.ToInt32(Math.Round((double)newWidth * heightUnit / widthUnit));
+					newHeight = Convert.ToInt32(Math.Round(newWidth * heightUnit / widthUnit));
 
 					if (newHeight > sourceImage.Height)
 					{
@@ -1092,7 +1092,7 @@ namespace DualMonitorWallpaper
 						newHeight = startSelectionRectangle.Y + startSelectionRectangle.Height;
 					}
 
-					newWidth = Convert.ToInt32(Math.Round((double)newHeight * widthUnit / heightUnit));
+					newWidth = Convert.ToInt32(Math.Round(newHeight * widthUnit / heightUnit));
 					if (newWidth > sourceImage.Width)
 					{
 						newWidth = sourceImage.Width;
@@ -1126,7 +1126,7 @@ namespace DualMonitorWallpaper
 						newHeight = sourceImage.Height - startSelectionRectangle.Y;
 					}
 
-					newWidth = Convert.ToInt32(Math.Round((double)newHeight * widthUnit / heightUnit));
+					newWidth = Convert.ToInt32(Math.Round(newHeight * widthUnit / heightUnit));
 					if (newWidth > sourceImage.Width)
 					{
 						newWidth = sourceImage.Width;
