@@ -659,11 +659,8 @@ namespace DualMonitorWallpaper
 			// The selection is centred in the source: half of the unused width and height goes
 			// before it. Example: a 4000x1500 image with widthUnit 110 and heightUnit 30 gives
 			// proportion min(36.36, 50) = 36.36, so the selection is 4000x1091 at X 0, Y 204.
-			int widthInPixel = (int)((sourceImage.Width - (widthUnit * proportion)) / 2),
-				heightInPixel = (int)((sourceImage.Height - (heightUnit * proportion)) / 2);
-
-			selectionRectangle.X = widthInPixel;
-			selectionRectangle.Y = heightInPixel;
+			selectionRectangle.X = (int)((sourceImage.Width - (widthUnit * proportion)) / 2);
+			selectionRectangle.Y = (int)((sourceImage.Height - (heightUnit * proportion)) / 2);
 			selectionRectangle.Width = Convert.ToInt32(Math.Round(widthUnit * proportion));
 			selectionRectangle.Height = Convert.ToInt32(Math.Round(heightUnit * proportion));
 		}
