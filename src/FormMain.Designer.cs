@@ -33,11 +33,11 @@ namespace DualMonitorWallpaper
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.ToolStripMenuItemOpen = new System.Windows.Forms.ToolStripMenuItem();
 			this.ToolStripMenuItemSave = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+			this.fileToolStripSeparator = new System.Windows.Forms.ToolStripSeparator();
 			this.ToolStripMenuItemExit = new System.Windows.Forms.ToolStripMenuItem();
 			this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.ToolStripMenuItemMonitorSize = new System.Windows.Forms.ToolStripMenuItem();
-			this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.ToolStripMenuItemAbout = new System.Windows.Forms.ToolStripMenuItem();
 			this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
 			this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
@@ -57,7 +57,7 @@ namespace DualMonitorWallpaper
 			this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.fileToolStripMenuItem,
 			this.settingsToolStripMenuItem,
-			this.aboutToolStripMenuItem});
+			this.helpToolStripMenuItem});
 			this.menuStrip.Location = new System.Drawing.Point(0, 0);
 			this.menuStrip.Name = "menuStrip";
 			this.menuStrip.Size = new System.Drawing.Size(784, 24);
@@ -69,7 +69,7 @@ namespace DualMonitorWallpaper
 			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.ToolStripMenuItemOpen,
 			this.ToolStripMenuItemSave,
-			this.toolStripMenuItem1,
+			this.fileToolStripSeparator,
 			this.ToolStripMenuItemExit});
 			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
 			this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
@@ -89,10 +89,10 @@ namespace DualMonitorWallpaper
 			this.ToolStripMenuItemSave.Text = "&Save";
 			this.ToolStripMenuItemSave.Click += new System.EventHandler(this.ToolStripMenuItemSave_Click);
 			// 
-			// toolStripMenuItem1
+			// fileToolStripSeparator
 			// 
-			this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-			this.toolStripMenuItem1.Size = new System.Drawing.Size(149, 6);
+			this.fileToolStripSeparator.Name = "fileToolStripSeparator";
+			this.fileToolStripSeparator.Size = new System.Drawing.Size(149, 6);
 			// 
 			// ToolStripMenuItemExit
 			// 
@@ -117,13 +117,13 @@ namespace DualMonitorWallpaper
 			this.ToolStripMenuItemMonitorSize.Text = "&Monitor size";
 			this.ToolStripMenuItemMonitorSize.Click += new System.EventHandler(this.ToolStripMenuItemMonitorSize_Click);
 			// 
-			// aboutToolStripMenuItem
+			// helpToolStripMenuItem
 			// 
-			this.aboutToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.ToolStripMenuItemAbout});
-			this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
-			this.aboutToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
-			this.aboutToolStripMenuItem.Text = "&Help";
+			this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+			this.helpToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
+			this.helpToolStripMenuItem.Text = "&Help";
 			// 
 			// ToolStripMenuItemAbout
 			// 
@@ -231,9 +231,9 @@ namespace DualMonitorWallpaper
 		private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemExit;
 		private System.Windows.Forms.ToolStripMenuItem settingsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemMonitorSize;
-		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemAbout;
-		private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
+		private System.Windows.Forms.ToolStripSeparator fileToolStripSeparator;
 		private System.Windows.Forms.OpenFileDialog openFileDialog;
 		private System.Windows.Forms.SaveFileDialog saveFileDialog;
 		private System.Windows.Forms.PictureBox pictureBoxLeft;
