@@ -5,7 +5,7 @@ namespace DualMonitorWallpaper
 {
 	public partial class FormAbout : Form
 	{
-		#region Contructor
+		#region Constructor
 		/// <summary>
 		/// Shows the program's name and version, read from the assembly
 		/// </summary>

@@ -148,7 +148,7 @@ namespace DualMonitorWallpaper
 		/// <param name="highQuality">Set if is choosen the high quality for drawing</param>
 		public delegate void CalculatePicturesDelegate(bool highQuality);
 
-		#region Contructor
+		#region Constructor
 		public FormMain()
 		{
 			InitializeComponent();

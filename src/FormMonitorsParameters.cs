@@ -5,7 +5,7 @@ namespace DualMonitorWallpaper
 {
 	public partial class FormMonitorsParameters : Form
 	{
-		#region Contructor
+		#region Constructor
 		/// <summary>
 		/// Opens the dialog filled with the physical layout held in Settings
 		/// </summary>
