@@ -1147,127 +1147,127 @@ namespace DualMonitorWallpaper
 					selectionRectangle.Height = newHeight;
 					break;
 				case SelectionAnchors.NorthEast:
-					int height1 = startSelectionRectangle.Height - deltaY;
-					if (height1 < 100)
-						height1 = 100;
+					newHeight = startSelectionRectangle.Height - deltaY;
+					if (newHeight < 100)
+						newHeight = 100;
 
-					if (height1 > startSelectionRectangle.Y + startSelectionRectangle.Height)
+					if (newHeight > startSelectionRectangle.Y + startSelectionRectangle.Height)
 					{
-						height1 = startSelectionRectangle.Y + startSelectionRectangle.Height;
+						newHeight = startSelectionRectangle.Y + startSelectionRectangle.Height;
 					}
 
-					int width1 = startSelectionRectangle.Width+ deltaX;
-					if (width1 < 100)
-						width1 = 100;
+					newWidth = startSelectionRectangle.Width + deltaX;
+					if (newWidth < 100)
+						newWidth = 100;
 
-					if (width1 + startSelectionRectangle.X > sourceImage.Width)
+					if (newWidth + startSelectionRectangle.X > sourceImage.Width)
 					{
-						width1 = sourceImage.Width - startSelectionRectangle.X;
+						newWidth = sourceImage.Width - startSelectionRectangle.X;
 					}
 
 					// For corner drags the larger units-per-pixel value wins, which means the
 					// smaller of the two candidate sizes is kept. This is the only way the fixed
 					// aspect ratio still fits inside both of the dragged limits.
-					double prop1 = widthUnit / width1,
-						prop2 = heightUnit / height1,
-						prop = prop1 > prop2 ? prop1 : prop2;
+					double widthUnitsPerPixel = widthUnit / newWidth,
+						heightUnitsPerPixel = heightUnit / newHeight,
+						unitsPerPixel = widthUnitsPerPixel > heightUnitsPerPixel ? widthUnitsPerPixel : heightUnitsPerPixel;
 
-					width1 = Convert.ToInt32(Math.Round(widthUnit / prop));
-					height1 = Convert.ToInt32(Math.Round(heightUnit / prop));
+					newWidth = Convert.ToInt32(Math.Round(widthUnit / unitsPerPixel));
+					newHeight = Convert.ToInt32(Math.Round(heightUnit / unitsPerPixel));
 					// The bottom edge is held fixed for north corners, so Y is derived from the
 					// new height.
-					selectionRectangle.Y = startSelectionRectangle.Y + startSelectionRectangle.Height - height1;
-					selectionRectangle.Width = width1;
-					selectionRectangle.Height = height1;
+					selectionRectangle.Y = startSelectionRectangle.Y + startSelectionRectangle.Height - newHeight;
+					selectionRectangle.Width = newWidth;
+					selectionRectangle.Height = newHeight;
 					break;
 				case SelectionAnchors.NorthWest:
-					int height2 = startSelectionRectangle.Height - deltaY;
-					if (height2 < 100)
-						height2 = 100;
+					newHeight = startSelectionRectangle.Height - deltaY;
+					if (newHeight < 100)
+						newHeight = 100;
 
-					if (height2 > startSelectionRectangle.Y + startSelectionRectangle.Height)
+					if (newHeight > startSelectionRectangle.Y + startSelectionRectangle.Height)
 					{
-						height2 = startSelectionRectangle.Y + startSelectionRectangle.Height;
+						newHeight = startSelectionRectangle.Y + startSelectionRectangle.Height;
 					}
 
-					int width2 = startSelectionRectangle.Width - deltaX;
-					if (width2 < 100)
-						width2 = 100;
+					newWidth = startSelectionRectangle.Width - deltaX;
+					if (newWidth < 100)
+						newWidth = 100;
 
-					if (width2 > startSelectionRectangle.X + startSelectionRectangle.Width)
+					if (newWidth > startSelectionRectangle.X + startSelectionRectangle.Width)
 					{
-						width2 = startSelectionRectangle.X + startSelectionRectangle.Width;
+						newWidth = startSelectionRectangle.X + startSelectionRectangle.Width;
 					}
 
-					double prop3 = widthUnit / width2,
-						prop4 = heightUnit / height2,
-						prop5 = prop3 > prop4 ? prop3 : prop4;
+					widthUnitsPerPixel = widthUnit / newWidth;
+					heightUnitsPerPixel = heightUnit / newHeight;
+					unitsPerPixel = widthUnitsPerPixel > heightUnitsPerPixel ? widthUnitsPerPixel : heightUnitsPerPixel;
 
-					width2 = Convert.ToInt32(Math.Round(widthUnit / prop5));
-					height2 = Convert.ToInt32(Math.Round(heightUnit / prop5));
+					newWidth = Convert.ToInt32(Math.Round(widthUnit / unitsPerPixel));
+					newHeight = Convert.ToInt32(Math.Round(heightUnit / unitsPerPixel));
 
-					selectionRectangle.X = startSelectionRectangle.X + startSelectionRectangle.Width - width2;
-					selectionRectangle.Y = startSelectionRectangle.Y + startSelectionRectangle.Height - height2;
-					selectionRectangle.Width = width2;
-					selectionRectangle.Height = height2;
+					selectionRectangle.X = startSelectionRectangle.X + startSelectionRectangle.Width - newWidth;
+					selectionRectangle.Y = startSelectionRectangle.Y + startSelectionRectangle.Height - newHeight;
+					selectionRectangle.Width = newWidth;
+					selectionRectangle.Height = newHeight;
 					break;
 				case SelectionAnchors.SouthEast:
-					int height3 = startSelectionRectangle.Height + deltaY;
-					if (height3 < 100)
-						height3 = 100;
+					newHeight = startSelectionRectangle.Height + deltaY;
+					if (newHeight < 100)
+						newHeight = 100;
 
-					if (height3 + startSelectionRectangle.Y > sourceImage.Height)
+					if (newHeight + startSelectionRectangle.Y > sourceImage.Height)
 					{
-						height3 = sourceImage.Height - startSelectionRectangle.Y;
+						newHeight = sourceImage.Height - startSelectionRectangle.Y;
 					}
 
-					int width3 = startSelectionRectangle.Width + deltaX;
-					if (width3 < 100)
-						width3 = 100;
+					newWidth = startSelectionRectangle.Width + deltaX;
+					if (newWidth < 100)
+						newWidth = 100;
 
-					if (width3 + startSelectionRectangle.X > sourceImage.Width)
+					if (newWidth + startSelectionRectangle.X > sourceImage.Width)
 					{
-						width3 = sourceImage.Width - startSelectionRectangle.X;
+						newWidth = sourceImage.Width - startSelectionRectangle.X;
 					}
 
-					double prop6 = widthUnit / width3,
-						prop7 = heightUnit / height3,
-						prop8 = prop6 > prop7 ? prop6 : prop7;
+					widthUnitsPerPixel = widthUnit / newWidth;
+					heightUnitsPerPixel = heightUnit / newHeight;
+					unitsPerPixel = widthUnitsPerPixel > heightUnitsPerPixel ? widthUnitsPerPixel : heightUnitsPerPixel;
 
-					width3 = Convert.ToInt32(Math.Round(widthUnit / prop8));
-					height3 = Convert.ToInt32(Math.Round(heightUnit / prop8));
-					selectionRectangle.Width = width3;
-					selectionRectangle.Height = height3;
+					newWidth = Convert.ToInt32(Math.Round(widthUnit / unitsPerPixel));
+					newHeight = Convert.ToInt32(Math.Round(heightUnit / unitsPerPixel));
+					selectionRectangle.Width = newWidth;
+					selectionRectangle.Height = newHeight;
 					break;
 				case SelectionAnchors.SouthWest:
-					int height4 = startSelectionRectangle.Height + deltaY;
-					if (height4 < 100)
-						height4 = 100;
+					newHeight = startSelectionRectangle.Height + deltaY;
+					if (newHeight < 100)
+						newHeight = 100;
 
-					if (height4 + startSelectionRectangle.Y > sourceImage.Height)
+					if (newHeight + startSelectionRectangle.Y > sourceImage.Height)
 					{
-						height4 = sourceImage.Height - startSelectionRectangle.Y;
+						newHeight = sourceImage.Height - startSelectionRectangle.Y;
 					}
 
-					int width4 = startSelectionRectangle.Width - deltaX;
-					if (width4 < 100)
-						width4 = 100;
+					newWidth = startSelectionRectangle.Width - deltaX;
+					if (newWidth < 100)
+						newWidth = 100;
 
-					if (width4 > startSelectionRectangle.X + startSelectionRectangle.Width)
+					if (newWidth > startSelectionRectangle.X + startSelectionRectangle.Width)
 					{
-						width4 = startSelectionRectangle.X + startSelectionRectangle.Width;
+						newWidth = startSelectionRectangle.X + startSelectionRectangle.Width;
 					}
 
-					double prop9 = widthUnit / width4,
-						prop10 = heightUnit / height4,
-						prop11 = prop9 > prop10 ? prop9 : prop10;
+					widthUnitsPerPixel = widthUnit / newWidth;
+					heightUnitsPerPixel = heightUnit / newHeight;
+					unitsPerPixel = widthUnitsPerPixel > heightUnitsPerPixel ? widthUnitsPerPixel : heightUnitsPerPixel;
 
-					width4 = Convert.ToInt32(Math.Round(widthUnit / prop11));
-					height4 = Convert.ToInt32(Math.Round(heightUnit / prop11));
+					newWidth = Convert.ToInt32(Math.Round(widthUnit / unitsPerPixel));
+					newHeight = Convert.ToInt32(Math.Round(heightUnit / unitsPerPixel));
 
-					selectionRectangle.X = startSelectionRectangle.X + startSelectionRectangle.Width - width4;
-					selectionRectangle.Width = width4;
-					selectionRectangle.Height = height4;
+					selectionRectangle.X = startSelectionRectangle.X + startSelectionRectangle.Width - newWidth;
+					selectionRectangle.Width = newWidth;
+					selectionRectangle.Height = newHeight;
 					break;
 			}
 			// The recalculation is queued as a low-quality pass so that dragging stays responsive.
